@@ -1,0 +1,15 @@
+using Rhino.Geometry;
+using Rhino.UI.Gumball;
+
+
+namespace Smart3dStoneBrush
+{
+    public partial class Smart3dStoneBrushPlugIn : Rhino.PlugIns.PlugIn
+    {
+        public Smart3dStoneBrushPlugIn()
+        {
+            // Rhino creates the plug-in once, so this holds its single running copy.
+            Instance = this;
+        }
+    }
+}
