@@ -16,6 +16,9 @@ namespace SmartPave
             // Sets the shared Instance when the host constructs the plug-in.
             Instance = this;
         }
+
+        public static SmartPavePlugIn Instance { get; private set; }
+
         protected override LoadReturnCode OnLoad(ref string errorMessage)
         {
             RhinoApp.WriteLine("This Plugin will be removed in Rhinoceros 8");

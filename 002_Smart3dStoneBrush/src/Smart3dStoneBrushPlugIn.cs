@@ -11,5 +11,7 @@ namespace Smart3dStoneBrush
             // Rhino creates the plug-in once, so this holds its single running copy.
             Instance = this;
         }
+
+        public static Smart3dStoneBrushPlugIn Instance { get; private set; }
     }
 }

@@ -11,6 +11,8 @@ namespace RD_Toolbar
             Instance = this;
         }
 
+        public static RDToolbarCommand Instance { get; private set; }
+
         /// <summary>
         /// The host registers the command under this name, matching the toolbar's name.
         /// </summary>

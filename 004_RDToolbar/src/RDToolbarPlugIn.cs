@@ -11,5 +11,7 @@ namespace RD_Toolbar
             // Stores the one instance the host creates, so code elsewhere can reach this plug-in.
             Instance = this;
         }
+
+        public static RDToolbarPlugIn Instance { get; private set; }
     }
 }
