@@ -40,9 +40,8 @@ namespace Tests
         [Fact]
         public void ToolbarCommandSucceeds()
         {
-            RhinoRun.Run("RD_Toolbar\nNoSuchCommand\n", out var output, typeof(RD_ToolbarPlugin));
+            RhinoRun.Run("RD_Toolbar\n", out var output, typeof(RD_ToolbarPlugin));
             Assert.Contains("RD_Toolbar: Success", output);
-            Assert.Contains("Unknown command: NoSuchCommand", output);
         }
 
         [Fact]

@@ -56,8 +56,6 @@ namespace Rhino.Geometry
             return true;
         }
 
-        public override string ToString() => string.Format("{0:0.######},{1:0.######},{2:0.######}", X, Y, Z);
-
         internal double Length => Math.Sqrt(Dot(this, this));
         internal Vector3d Unit => Scale(1.0 / Length);
         internal Vector3d Scale(double s) => new Vector3d(X * s, Y * s, Z * s);
