@@ -46,8 +46,12 @@ namespace Rhino.PlugIns
         {
             this.path = path;
             if (File.Exists(path))
-                foreach (var line in File.ReadAllLines(path).Where(l => l.Contains('=')))
-                    values[line.Substring(0, line.IndexOf('='))] = line.Substring(line.IndexOf('=') + 1);
+                foreach (var line in File.ReadAllLines(path))
+                {
+                    int equals = line.IndexOf('=');
+                    if (equals > 0)
+                        values[line.Substring(0, equals)] = line.Substring(equals + 1);
+                }
         }
 
         public string GetString(string key, string defaultValue) => values.TryGetValue(key, out var value) ? value : defaultValue;
