@@ -76,7 +76,7 @@ namespace Tests
         public void SavingToAStreamOrAFileReadsBackTheSameRows()
         {
             var culture = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
             try
             {
                 var sieve = Sample();

@@ -1,6 +1,7 @@
 #region Using
 using System;
 using System.IO;
+using System.Globalization;
 using System.Text;
 using System.Drawing;
 using System.Windows.Forms;
@@ -72,15 +73,14 @@ namespace MIBERIO.Sieve.Data.Helpers
           if (item.Key >= 0.0M)
           {
             StringBuilder builder = new StringBuilder();
-            // Numbers use the current culture, while loading parses with US culture, so a comma
-            // separator culture writes values that will not read back the same.
-            builder.Append("\"" + item.Value.Diameter.ToString() + "\";");
-            builder.Append("\"" + item.Value.Carats.ToString() + "\";");
+            // Numbers are written with a dot, as loading parses them with US culture.
+            builder.Append("\"" + item.Value.Diameter.ToString(CultureInfo.InvariantCulture) + "\";");
+            builder.Append("\"" + item.Value.Carats.ToString(CultureInfo.InvariantCulture) + "\";");
             builder.Append("\"" + item.Value.Description + "\";");
             // Hex is turned back into a signed ARGB integer so Add can parse it with int.TryParse.
             string hexColor = ColorHelper.FromHex(item.Value.HexColor).ToArgb().ToString();
             builder.Append("\"" + hexColor + "\";");
-            builder.Append("\"" + item.Value.Price.ToString() + "\"");
+            builder.Append("\"" + item.Value.Price.ToString(CultureInfo.InvariantCulture) + "\"");
             writer.WriteLine(builder.ToString());
           }
         }
@@ -119,12 +119,12 @@ namespace MIBERIO.Sieve.Data.Helpers
             if (item.Key >= 0.0M)
             {
               StringBuilder builder = new StringBuilder();
-              builder.Append("\"" + item.Value.Diameter.ToString() + "\";");
-              builder.Append("\"" + item.Value.Carats.ToString() + "\";");
+              builder.Append("\"" + item.Value.Diameter.ToString(CultureInfo.InvariantCulture) + "\";");
+              builder.Append("\"" + item.Value.Carats.ToString(CultureInfo.InvariantCulture) + "\";");
               builder.Append("\"" + item.Value.Description + "\";");
               string hexColor = ColorHelper.FromHex(item.Value.HexColor).ToArgb().ToString();
               builder.Append("\"" + hexColor + "\";");
-              builder.Append("\"" + item.Value.Price.ToString() + "\"");
+              builder.Append("\"" + item.Value.Price.ToString(CultureInfo.InvariantCulture) + "\"");
               writer.WriteLine(builder.ToString());
             }
           }
