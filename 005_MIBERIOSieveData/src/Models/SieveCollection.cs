@@ -76,40 +76,40 @@ namespace MIBERIO.Sieve.Data.Models
       DataTable table = new DataTable("Sieve");
       
       // Add our columns
-      DataColumn column1 = new DataColumn("Diameter")
+      DataColumn diameterColumn = new DataColumn("Diameter")
+      {
+        DataType = typeof(decimal)
+      };
+      DataColumn caratsColumn = new DataColumn("Carats")
+      {
+        DataType = typeof(decimal)
+      };
+      DataColumn hexColorColumn = new DataColumn("HexColor")
+      {
+        DataType = typeof(string)
+      };
+      DataColumn sieveNumberColumn = new DataColumn("Sieve number")
+      {
+        DataType = typeof(string)
+      };
+      DataColumn priceColumn = new DataColumn("Price/Kt")
       {
         DataType = typeof(decimal)
       };
       // The Color column is created but never added to the table, so rows carry five columns only.
-      DataColumn column2 = new DataColumn("Carats")
-      {
-        DataType = typeof(decimal)
-      };
-      DataColumn col6 = new DataColumn("HexColor")
-      {
-        DataType = typeof(string)
-      };
-      DataColumn col7 = new DataColumn("Sieve number")
-      {
-        DataType = typeof(string)
-      };
-      DataColumn col8 = new DataColumn("Price/Kt")
-      {
-        DataType = typeof(decimal)
-      };
-      DataColumn column3 = new DataColumn("Color")
+      DataColumn colorColumn = new DataColumn("Color")
       {
         DataType = typeof(Color)
       };
 
       // Add the columns to the table
-      table.Columns.Add(column1);
-      table.Columns.Add(column2);
+      table.Columns.Add(diameterColumn);
+      table.Columns.Add(caratsColumn);
       // Add order fixes the indexes used below and by LoadFromDataTable: 0 diameter, 1 carats, 2
       // price, 3 sieve number, 4 hex color.
-      table.Columns.Add(col8);
-      table.Columns.Add(col7);
-      table.Columns.Add(col6);
+      table.Columns.Add(priceColumn);
+      table.Columns.Add(sieveNumberColumn);
+      table.Columns.Add(hexColorColumn);
 
       // Add each sieve number to the table
       foreach (SieveRow r in this.Values)
@@ -240,7 +240,7 @@ public SieveRow this[decimal key]
           }
 
           // Parse the result and add it to our sieve collection
-          decimal sieveNumber, weight, stoneCarats;
+          decimal sieveNumber, weight, stonePrice;
           // The color field is a signed ARGB integer as written by Color.ToArgb, for example
           // -16776961 for opaque blue.
           int color;
@@ -249,7 +249,7 @@ public SieveRow this[decimal key]
           if (decimal.TryParse(diameter, NumberStyles.Float, new CultureInfo("en-us"), out sieveNumber)
             && decimal.TryParse(carats, NumberStyles.Float, new CultureInfo("en-us"), out weight)
             && int.TryParse(cell, out color)
-            && decimal.TryParse(price, NumberStyles.Float, new CultureInfo("en-US"), out stoneCarats))
+            && decimal.TryParse(price, NumberStyles.Float, new CultureInfo("en-US"), out stonePrice))
           {
 
 
@@ -257,7 +257,7 @@ public SieveRow this[decimal key]
             // carats 1.235 after rounding to three places.
             sieveNumber = Math.Round(sieveNumber, 2);
             weight = Math.Round(weight, 3);
-            stoneCarats = Math.Round(stoneCarats, 2);
+            stonePrice = Math.Round(stonePrice, 2);
 
 
             SieveRow newSieveRow = new SieveRow
@@ -266,7 +266,7 @@ public SieveRow this[decimal key]
               Diameter = sieveNumber,
               Description = sieveDetailList[2].Trim("\"".ToCharArray()),
               HexColor = string.Format("{0:X}", color),
-              Price = stoneCarats
+              Price = stonePrice
             };
             // Hex of an opaque ARGB value has eight digits, e.g. FF0000FF; dropping the alpha pair
             // leaves 0000FF. Shorter results, such as transparent colors, keep all digits.
