@@ -149,7 +149,7 @@ namespace MIBERIO.Sieve.Data.Models
     /// </summary>
     /// <value>The item at the specified key/ index.</value>
     /// <param name="key">Key.</param>
-public SieveRow this[decimal key]
+    public SieveRow this[decimal key]
     {
       get { return _IItems[key]; }
       // Assigning to a missing key adds it; reading a missing key throws KeyNotFoundException.
