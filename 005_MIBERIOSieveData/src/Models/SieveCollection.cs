@@ -218,16 +218,16 @@ namespace MIBERIO.Sieve.Data.Models
         if (!string.IsNullOrEmpty(sieveLine))
         {
           // Read the sieve line and remove extraneous quotations
-          string[] sieveDetailList = sieveLine.Split(Convert.ToChar(";"));
+          string[] sieveDetailList = sieveLine.Split(';');
           // Expects at least four fields; a shorter line throws IndexOutOfRangeException, which is
           // rewrapped below.
-          string diameter = sieveDetailList[0].Trim("\"".ToCharArray());
-          string carats = sieveDetailList[1].Trim("\"".ToCharArray());
-          string cell = sieveDetailList[3].Trim("\"".ToCharArray());
+          string diameter = sieveDetailList[0].Trim('"');
+          string carats = sieveDetailList[1].Trim('"');
+          string cell = sieveDetailList[3].Trim('"');
           string price = "0";
           // Price is read only when exactly five fields are present; four fields give a price of
           // 0, and six or more also leave it at 0.
-          if (sieveDetailList.Length == 5) price = sieveDetailList[4].Trim(Convert.ToChar("\""));
+          if (sieveDetailList.Length == 5) price = sieveDetailList[4].Trim('"');
 
           // If it's the background color
           if (diameter.Equals("[basecolor]"))
@@ -235,7 +235,7 @@ namespace MIBERIO.Sieve.Data.Models
             // The background color line is stored under key -1 with its color taken from field 1,
             // so saving can skip it by the negative key.
             diameter = "-1";
-            cell = sieveDetailList[1].Trim("\"".ToCharArray());
+            cell = sieveDetailList[1].Trim('"');
             carats = "0";
           }
 
@@ -264,7 +264,7 @@ namespace MIBERIO.Sieve.Data.Models
             {
               Carats = weight,
               Diameter = sieveNumber,
-              Description = sieveDetailList[2].Trim("\"".ToCharArray()),
+              Description = sieveDetailList[2].Trim('"'),
               HexColor = string.Format("{0:X}", color),
               Price = stonePrice
             };
