@@ -127,15 +127,15 @@ namespace RD_SignetRing
             Point3d Pb = intersectY[1].PointA;
             if (P1.X > P2.X)
             {
-                Point3d temp = new Point3d(P1);
-                P1 = new Point3d(P2);
-                P2 = new Point3d(temp);
+                Point3d temp = P1;
+                P1 = P2;
+                P2 = temp;
             }
             if (Pa.Y > Pb.Y)
             {
-                Point3d temp = new Point3d(Pa);
-                Pa = new Point3d(Pb);
-                Pb = new Point3d(temp);
+                Point3d temp = Pa;
+                Pa = Pb;
+                Pb = temp;
             }
             // The order is always -X, +X, -Y, +Y, and Profilo picks guide curves by this index.
             var lstpoint = new List<Point3d>() { P1, P2, Pa, Pb };

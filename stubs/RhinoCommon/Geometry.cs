@@ -15,7 +15,6 @@ namespace Rhino.Geometry
             Z = z;
         }
 
-        public Point3d(Point3d point) : this(point.X, point.Y, point.Z) { }
 
         public double X { get; }
         public double Y { get; }
