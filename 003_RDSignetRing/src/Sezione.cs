@@ -23,9 +23,7 @@ namespace RD_SignetRing
             {
                 case 1://Ellisse
                     Point3d p = new Point3d(0.0, 0.0, h);
-                    Vector3d x = new Vector3d(1.0, 0.0, 0.0);
-                    Vector3d y = new Vector3d(0.0, 1.0, 0.0);
-                    Plane plane = new Plane(p, x, y);
+                    Plane plane = new Plane(p, Vector3d.XAxis, Vector3d.YAxis);
                     Ellipse ell = new Ellipse(plane, lung, larg);
                     sez = ell.ToNurbsCurve();
                     break;
