@@ -15,7 +15,6 @@ namespace Rhino.Geometry
             Z = z;
         }
 
-
         public double X { get; }
         public double Y { get; }
         public double Z { get; }
